@@ -5,27 +5,21 @@ using System.Net.Mail;
 
 using Microsoft.Win32;
 
-using TemplateObjet.Ancetre;
-using TemplateObjet.API;
 
 using RepGestionBase;
 using RepGestionBase.Config;
 using RepGestionBase.Metier;
 
-using RepMetier.API;
 using RepMetier.Metier;
 
 using RepCommon;
 using RepGestionBase.Replication;
-using RepGestionSQL;
 using ralrifen_Systeme.Utilitaire;
 using ralrifen_Systeme.Utilitaire.CronTache;
-using TClauses = RepGestionSQL.Service.SQLTools.TClauses;
 using Parametre;
 using ralrifen_Systeme;
 using torbeZo;
 using LoadResources;
-using ralrifen_GestionStock.GestionStock.Service;
 using evroBex.Exposition;
 
 

@@ -3,24 +3,15 @@ using System;
 
 using RepGestionBase;
 using RepGestionBase.Metier;
-using RepGestionBase.Suivi;
-using RepGestionBase.Dictionnaire;
 using RepGestionBase.Replication;
 
-using TemplateObjet.Tools;
-using TemplateObjet.Ancetre;
 
-using RepMetier.Report.Ventes;
 using RepCommon;
-using Filters;
 
 using Parametre.Util;
 using LoadResources;
 using torbeZo;
-using RepGestionBase.PlugIns;
 
-using evroBex.PlugIns;
-using RepCommon.Exploitation;
 
 namespace evroBex.Exposition
 {
