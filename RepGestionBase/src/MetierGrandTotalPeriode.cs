@@ -33,12 +33,13 @@ namespace RepMetier.Metier
             {
                 while (lignes.Read())
                 {
+                    var mois = lignes.GetString(0);
                     var total = lignes.GetInt64(1) / 100m;
                     ecriture.Parameters.Clear();
-                    ecriture.Parameters.AddWithValue("$mois", lignes.GetString(0));
+                    ecriture.Parameters.AddWithValue("$mois", mois);
                     ecriture.Parameters.AddWithValue("$total", total);
                     ecriture.ExecuteNonQuery();
-                    totaux.Add(lignes.GetString(0) + " : " + total.ToString("0.00", CultureInfo.InvariantCulture));
+                    totaux.Add(mois + " : " + total.ToString("0.00", CultureInfo.InvariantCulture));
                 }
             }
             if (totaux.Count == 0)
