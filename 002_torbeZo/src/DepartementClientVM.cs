@@ -61,15 +61,15 @@ namespace torbeZo
             if (cp != "")
             {
                 cpOrVille = true;
-                addresseComplete.Append(cp + "+");
+                addresseComplete.Append(Uri.EscapeDataString(cp) + "+");
             }
             if (ville != "")
             {
                 if (cpOrVille)
                     addresseComplete.Append(",");
-                addresseComplete.Append(ville + "+");
+                addresseComplete.Append(Uri.EscapeDataString(ville) + "+");
             }
-            addresseComplete.Append(nomPays + "&region=" + nomPaysCourt + "&sensor=false&langage=" + nomPaysCourt);
+            addresseComplete.Append(Uri.EscapeDataString(nomPays) + "&region=" + Uri.EscapeDataString(nomPaysCourt) + "&sensor=false&language=" + Uri.EscapeDataString(nomPaysCourt));
 
             String response = LocateQuery(addresseComplete.ToString());
 
