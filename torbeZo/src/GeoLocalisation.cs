@@ -101,10 +101,8 @@ namespace torbeZo
                 Thread.Sleep(100);
                 httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
-                var responseStream = Stream.Null;
-                responseStream = httpWebResponse.GetResponseStream();
+                var responseStream = httpWebResponse.GetResponseStream();
 
-                responseStreamReader = StreamReader.Null;
                 responseStreamReader = new StreamReader(responseStream, Encoding.UTF8);
 
                 var text = responseStreamReader.ReadToEnd();
@@ -166,29 +164,29 @@ namespace torbeZo
             Localisation loc = new Localisation();
             XmlDocument xmlreponses = new XmlDocument();
             xmlreponses.LoadXml(webResponse);
-            XmlNodeList lists = xmlreponses.GetElementsByTagName("status");
-            String sstatut = "";
+            XmlNodeList statuts = xmlreponses.GetElementsByTagName("status");
+            String statut = "";
 
             // If several status elements are present, the last one wins.
-            foreach (object nodes in lists)
+            foreach (XmlNode node in statuts)
             {
-                sstatut = ((XmlNode)nodes).InnerText;
+                statut = node.InnerText;
             }
 
-            if (sstatut == "OK")
+            if (statut == "OK")
             {
-                XmlNodeList lists2 = xmlreponses.GetElementsByTagName("location");
-                if (lists2.Count > 0)
+                XmlNodeList locations = xmlreponses.GetElementsByTagName("location");
+                if (locations.Count > 0)
                 {
-                    XmlNode nodes = lists2[0];
+                    XmlNode location = locations[0];
 
                     try
                     {
                         // The coordinates are parsed with the invariant culture because the XML
                         // uses a dot as the decimal separator. An unparseable value leaves 0,0,
                         // the same result as no match.
-                        loc.lat = decimal.Parse(nodes.ChildNodes[0].InnerText, System.Globalization.CultureInfo.InvariantCulture);
-                        loc.lng = decimal.Parse(nodes.ChildNodes[1].InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                        loc.lat = decimal.Parse(location.ChildNodes[0].InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                        loc.lng = decimal.Parse(location.ChildNodes[1].InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch (Exception)
                     {
@@ -197,7 +195,7 @@ namespace torbeZo
                     }
                 }
             }
-            else if (sstatut == "OVER_QUERY_LIMIT")
+            else if (statut == "OVER_QUERY_LIMIT")
             {
                 // Setting retries to 3 means a single further failure on this instance rethrows at
                 // once. The timestamp blocks all instances for about a day.
