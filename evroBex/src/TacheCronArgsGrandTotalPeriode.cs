@@ -46,7 +46,7 @@ namespace evroBex
 
             // The log info is looked up twice; the link is added only when the lookup returns
             // something, otherwise the notice lists no months.
-            if (SUlogInfo.GetUlogInfo(ctx.Logs) == null ? false : true)
+            if (SUlogInfo.GetUlogInfo(ctx.Logs) != null)
             {
                 Mess.AppendLine(SUlogInfo.GetUlogInfo(ctx.Logs).GetLien());
             }
